@@ -291,6 +291,7 @@ namespace LOGOToolKit
             this.Name = "frmMain";
             this.Text = "Flash Image Upload Utility Ver.1.4.1";
             this.Load += new System.EventHandler(this.frmMain_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmMain_Closing);
             this.ResumeLayout(false);
             this.PerformLayout();
 
