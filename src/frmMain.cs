@@ -537,9 +537,7 @@ namespace LOGOToolKit
                 return;
             }
 
-            // The logo number goes through the Int32 path of BinaryOutNoLog, so 1 to 255 are one
-            // byte each, but 256 becomes the two bytes 00 01 and the command is one byte longer.
-            for (int i = 1; i <= 256; i++)
+            for (int i = 1; i <= 255; i++)
             {
                 BinaryOutNoLog(0x1c, 0x70, i, 0);
             }
