@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -70,6 +72,29 @@ namespace LOGOToolKit.Tests
             Application.DoEvents();
             Control<ComboBox>(form, "cboPorts").Text = Port;
             return form;
+        }
+
+        /// <summary>
+        /// Runs a job and answers each message box that it shows with the button labelled p_result,
+        /// as a user would. Returns the boxes' captions.
+        /// </summary>
+        public static List<string> Answer(DialogResult p_result, Action p_job)
+        {
+            List<string> captions = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToList())
+                    {
+                        captions.Add(box.Text);
+                        box.Controls.OfType<Button>().First(b => b.Text == p_result.ToString()).PerformClick();
+                    }
+                };
+                timer.Start();
+                p_job();
+            }
+            return captions;
         }
 
         public static T Control<T>(frmMain p_form, string p_strName)
