@@ -107,13 +107,12 @@ namespace LOGOToolKit
 
         /// <summary>
         /// Enter sends CR LF and clears the box. Any character outside space to '~' is suppressed.
-        /// Write throws if the port is not open, and nothing here opens it.
         /// </summary>
         private void rtbOutgoing_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '\x0d')
             {
-                ComPort.Write("\r\n");
+                BinaryOutNoLog("\r\n");
                 rtbOutgoing.Text = "";
             }
             else if (e.KeyChar < ' ' || e.KeyChar > '~')
@@ -123,7 +122,7 @@ namespace LOGOToolKit
             }
             else
             {
-                ComPort.Write(e.KeyChar.ToString());
+                BinaryOutNoLog(e.KeyChar.ToString());
             }
         }
 
@@ -176,8 +175,7 @@ namespace LOGOToolKit
         }
 
         /// <summary>
-        /// Sends the command text one character per Write. The port must already be open, and empty
-        /// text sends nothing.
+        /// Sends the command text one character per Write, and empty text sends nothing.
         /// </summary>
         private void btnHyperTerm_Click(object sender, EventArgs e)
         {
@@ -188,7 +186,7 @@ namespace LOGOToolKit
             {
                 strOut = strData.Substring(index, 1);
 
-                ComPort.Write(strOut);
+                BinaryOutNoLog(ComPort.Encoding.GetBytes(strOut));
 
                 index += 1;
             }
