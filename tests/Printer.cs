@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using LOGOToolKit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -30,7 +29,7 @@ namespace LOGOToolKit.Tests
             {
                 strRoot = Path.GetDirectoryName(strRoot.TrimEnd('/'));
             }
-            Port = "/dev/ttyUSB" + (Process.GetCurrentProcess().Id * 10 + Interlocked.Increment(ref s_intCount));
+            Port = "/dev/ttyUSB" + Process.GetCurrentProcess().Id + "_" + Interlocked.Increment(ref s_intCount);
             objProcess = Process.Start(new ProcessStartInfo("python3", Path.Combine(strRoot, "stubs", "printer.py") + " " + Port + " " + OutFile) { UseShellExecute = false });
             Wait(() => File.Exists(Port));
         }
