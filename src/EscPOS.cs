@@ -21,9 +21,9 @@ namespace LOGOToolKit
         public byte[] PageMode(Boolean Param)
         {
             if (!Param)
-                return (new byte[] { 27, 3 });
+                return (new byte[] { 27, 83 });
             else
-                return (new byte[] { 27, 2 });
+                return (new byte[] { 27, 76 });
         }
 
         public byte[] Align(byte Param)// 0:left, 1: center, 2:right

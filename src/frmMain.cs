@@ -142,7 +142,8 @@ namespace LOGOToolKit
 
             BinaryOut(espUtil.StatusRealTime());
             BinaryOut(espUtil.Initialize());
-            BinaryOut(espUtil.PageMode(true));
+            // Page mode would hold the receipt until a form feed, which the sample never sends.
+            BinaryOut(espUtil.PageMode(false));
             BinaryOut(espUtil.Align(1));
             BinaryOut(espUtil.PrintNV(1));
             BinaryOut(espUtil.LineSpacing(56));

@@ -86,7 +86,7 @@ namespace LOGOToolKit.Tests
                 string hex = BitConverter.ToString(sent);
 
                 Assert.Equal(logged, sent);
-                Assert.StartsWith("10-04-01-10-04-02-10-04-03-10-04-04-1B-40-", hex);
+                Assert.StartsWith("10-04-01-10-04-02-10-04-03-10-04-04-1B-40-1B-53-1B-61-01-", hex);
                 Assert.Contains(BitConverter.ToString(Encoding.GetEncoding("Big5").GetBytes("電子發票證明聯")), hex);
                 Assert.Contains("1D-6B-45-13-" + BitConverter.ToString(Encoding.ASCII.GetBytes("10201AB112233449999")), hex);
                 Assert.Equal(3, hex.Split(new[] { "-31-50-30-" }, StringSplitOptions.None).Length);
