@@ -278,9 +278,9 @@ namespace LOGOToolKit
             // must close it again.
             bool flgPortAlreadyOpened = !(ComPort.IsOpen);
 
-            if (flgPortAlreadyOpened)
+            if (flgPortAlreadyOpened && OpenService(true) == false)
             {
-                OpenService(true);
+                return;
             }
 
             foreach (object objTemp in p_varData)
@@ -357,9 +357,9 @@ namespace LOGOToolKit
 
               bool flgPortAlreadyOpened = !(ComPort.IsOpen);
 
-              if (flgPortAlreadyOpened)
+              if (flgPortAlreadyOpened && OpenService(true) == false)
               {
-                  OpenService(true);
+                  return;
               }
 
               foreach (object objTemp in p_varData)
@@ -414,9 +414,9 @@ namespace LOGOToolKit
           }
 
         /// <summary>
-        /// Opens the port from the combo box settings, or closes it. Enum.Parse and Convert throw
-        /// if a box holds text that is not a valid member name or number. Opening returns whether
-        /// the port is open; closing always returns true.
+        /// Opens the port from the combo box settings, or closes it. A port that is missing or in
+        /// use, or a box that holds text that is not a valid member name or number, is shown in a
+        /// message box. Opening returns whether the port is open; closing always returns true.
         /// </summary>
         private bool OpenService(bool p_flgOpen)
         {
@@ -425,15 +425,23 @@ namespace LOGOToolKit
                 if (!ComPort.IsOpen)
                 {
 
-                    //Set the port's settings
-                    ComPort.PortName = Convert.ToString(cboPorts.Text);
-                    ComPort.BaudRate = Convert.ToInt32(cboBaudRate.Text);
-                    ComPort.DataBits = Convert.ToInt16(cboDataBits.Text);
-                    ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), cboStopBits.Text);
-                    ComPort.Handshake = (Handshake)System.Enum.Parse(typeof(Handshake), cboHandShaking.Text);
-                    ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), cboParity.Text);
+                    try
+                    {
+                        //Set the port's settings
+                        ComPort.PortName = Convert.ToString(cboPorts.Text);
+                        ComPort.BaudRate = Convert.ToInt32(cboBaudRate.Text);
+                        ComPort.DataBits = Convert.ToInt16(cboDataBits.Text);
+                        ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), cboStopBits.Text);
+                        ComPort.Handshake = (Handshake)System.Enum.Parse(typeof(Handshake), cboHandShaking.Text);
+                        ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), cboParity.Text);
 
-                    ComPort.Open();
+                        ComPort.Open();
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Cannot open " + cboPorts.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
+                    }
 
                     // FileMode.Create truncates the log each time the port is opened.
                     objBinaryWriter = new BinaryWriter(File.Open(fileName, FileMode.Create));

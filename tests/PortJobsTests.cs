@@ -52,6 +52,25 @@ namespace LOGOToolKit.Tests
         }
 
         [Fact]
+        public void PortThatCannotBeOpenedIsNamedInABox()
+        {
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                ComboBox cboPorts = Printer.Control<ComboBox>(form, "cboPorts");
+                cboPorts.Text = "";
+                Assert.Equal(new[] { "Cannot open " },
+                    Printer.Answer(DialogResult.OK, () => Printer.Control<Button>(form, "btnNVErase").PerformClick()));
+
+                cboPorts.Text = "/dev/ttyUSB-missing";
+                Printer.Control<TextBox>(form, "txtCommand").Text = "A";
+                Assert.Equal(new[] { "Cannot open /dev/ttyUSB-missing" },
+                    Printer.Answer(DialogResult.OK, () => Printer.Control<Button>(form, "btnHyperTerm").PerformClick()));
+                Assert.False(Printer.Control<SerialPort>(form, "ComPort").IsOpen);
+            }
+        }
+
+        [Fact]
         public void EraseLogoSendsFsQ0()
         {
             using (Printer printer = new Printer())
