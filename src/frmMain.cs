@@ -734,7 +734,7 @@ namespace LOGOToolKit
         {
             foreach (string strfilename in (string[])e.Data.GetData(DataFormats.FileDrop))
             {
-                using (FileStream fsSource = new FileStream(strfilename, FileMode.Open))
+                using (FileStream fsSource = new FileStream(strfilename, FileMode.Open, FileAccess.Read))
                 {
                     byte[] bytHeader = new byte[32];
 
