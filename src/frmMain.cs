@@ -45,7 +45,7 @@ namespace LOGOToolKit
         /// </summary>
         private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            InputData = ComPort.PortName + (ComPort.IsOpen ? " Open: " : " Close: ");
+            string InputData = ComPort.PortName + (ComPort.IsOpen ? " Open: " : " Close: ");
 
             // ReadExisting decodes with the port's encoding. With the default ASCII encoding,
             // bytes above 0x7F arrive as '?' and show as 3F.
@@ -76,7 +76,7 @@ namespace LOGOToolKit
 
         internal void port_PinChanged(object sender, SerialPinChangedEventArgs e)
         {
-            InputData = ComPort.PortName + (ComPort.IsOpen ? " Open: " : " Close: ");
+            string InputData = ComPort.PortName + (ComPort.IsOpen ? " Open: " : " Close: ");
 
             switch (e.EventType)
             {
