@@ -29,7 +29,6 @@ namespace LOGOToolKit
         private static extern uint getRasterBitImageSize(ref uint p_lngHeight, ref uint p_lngWidth, string p_pstrSourceFile);
 
         private SerialPort ComPort = new SerialPort();
-        private string InputData = String.Empty;
 
         public frmMain()
         {
