@@ -132,7 +132,7 @@ namespace LOGOToolKit
             EscPOS espUtil = new EscPOS();
             // This is true when the port was closed on entry, so the sample opens the port once
             // here, sends every part on that one connection, and closes it at the end.
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
             if (OpenService(true) == false)
             {
@@ -168,7 +168,7 @@ namespace LOGOToolKit
             BinaryOut(espUtil.Align(2), espUtil.eReceiptQRCode(Encoding.UTF8.GetBytes(str2)));
             BinaryOut(espUtil.FeedDot(120), espUtil.CutPartial());
 
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
@@ -275,9 +275,9 @@ namespace LOGOToolKit
 
             // This is true when the port was closed on entry, meaning this method opened it and
             // must close it again.
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
-            if (flgPortAlreadyOpened && OpenService(true) == false)
+            if (flgPortWasClosed && OpenService(true) == false)
             {
                 return;
             }
@@ -339,7 +339,7 @@ namespace LOGOToolKit
             objBinaryWriter.Write(objBytes.ToArray(), 0, objBytes.Count);
             ComPort.Write(objBytes.ToArray(), 0, objBytes.Count);
 
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
@@ -354,9 +354,9 @@ namespace LOGOToolKit
               List<byte> objBytes = new List<byte>();
               int intTemp;
 
-              bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+              bool flgPortWasClosed = !(ComPort.IsOpen);
 
-              if (flgPortAlreadyOpened && OpenService(true) == false)
+              if (flgPortWasClosed && OpenService(true) == false)
               {
                   return;
               }
@@ -406,7 +406,7 @@ namespace LOGOToolKit
 
               ComPort.Write(objBytes.ToArray(), 0, objBytes.Count);
 
-              if (flgPortAlreadyOpened)
+              if (flgPortWasClosed)
               {
                   OpenService(false);
               }
@@ -536,7 +536,7 @@ namespace LOGOToolKit
 
         private void btnNVPrint_Click(object sender, EventArgs e)
         {
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
             if (OpenService(true) == false)
             {
@@ -547,7 +547,7 @@ namespace LOGOToolKit
             {
                 BinaryOutNoLog(0x1c, 0x70, i, 0);
             }
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
@@ -555,7 +555,7 @@ namespace LOGOToolKit
 
         private void btnNVErase_Click(object sender, EventArgs e)
         {
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
             if (OpenService(true) == false)
             {
@@ -563,7 +563,7 @@ namespace LOGOToolKit
             }
 
             BinaryOutNoLog(0x1c, 0x71, 0);
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
@@ -571,7 +571,7 @@ namespace LOGOToolKit
 
         private void btnRasterPrint_Click(object sender, EventArgs e)
         {
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
             if (OpenService(true) == false)
             {
@@ -634,7 +634,7 @@ namespace LOGOToolKit
                 }
             }
 
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
@@ -647,7 +647,7 @@ namespace LOGOToolKit
 
         private void DoSendImageToPrinter()
         {
-            bool flgPortAlreadyOpened = !(ComPort.IsOpen);
+            bool flgPortWasClosed = !(ComPort.IsOpen);
 
             if (OpenService(true) == false)
             {
@@ -700,7 +700,7 @@ namespace LOGOToolKit
 
             BinaryOutNoLog(0x1D, 0x07, 0x02, 0x01, 0x01);
 
-            if (flgPortAlreadyOpened)
+            if (flgPortWasClosed)
             {
                 OpenService(false);
             }
