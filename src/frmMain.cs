@@ -180,22 +180,16 @@ namespace LOGOToolKit
         private void btnHyperTerm_Click(object sender, EventArgs e)
         {
             string strData = txtCommand.Text;
-            string strOut;
 
-            for (int i = 0, index = 0; i < strData.Length; i++)
+            for (int i = 0; i < strData.Length; i++)
             {
-                strOut = strData.Substring(index, 1);
-
-                BinaryOutNoLog(ComPort.Encoding.GetBytes(strOut));
-
-                index += 1;
+                BinaryOutNoLog(ComPort.Encoding.GetBytes(strData.Substring(i, 1)));
             }
         }
 
         private bool m_enumSerialPorts()
         {
             string[] getPorts = null;
-            byte[] chineseSample = Encoding.UTF8.GetBytes("中文");
 
             //Obtain all available serial ports on the computer
             getPorts = SerialPort.GetPortNames();
@@ -317,8 +311,7 @@ namespace LOGOToolKit
                         char[] chars = objTemp.ToString().ToCharArray();
                         for (int i = 0; i < chars.Length; i++)
                         {
-                            char ch = chars[i];
-                            objBytes.Add((byte)ch);
+                            objBytes.Add((byte)chars[i]);
                         }
                         break;
                         // Arguments of any type other than the ones listed add nothing, and a null
@@ -327,8 +320,7 @@ namespace LOGOToolKit
                                 byte[] bytes = (byte[])objTemp;
                                 for (int i = 0; i < bytes.Length; i++)
                                 {
-                                    byte ch = bytes[i];
-                                    objBytes.Add(ch);
+                                    objBytes.Add(bytes[i]);
                                 }
                                 break;
                     }
@@ -389,16 +381,14 @@ namespace LOGOToolKit
                           char[] chars = objTemp.ToString().ToCharArray();
                           for (int i = 0; i < chars.Length; i++)
                           {
-                              char ch = chars[i];
-                              objBytes.Add((byte)ch);
+                              objBytes.Add((byte)chars[i]);
                           }
                           break;
                       case "System.Byte[]":
                           byte[] bytes = (byte[])objTemp;
                           for (int i = 0; i < bytes.Length; i++)
                           {
-                              byte ch = bytes[i];
-                              objBytes.Add(ch);
+                              objBytes.Add(bytes[i]);
                           }
                           break;
                   }
@@ -427,7 +417,7 @@ namespace LOGOToolKit
                     try
                     {
                         //Set the port's settings
-                        ComPort.PortName = Convert.ToString(cboPorts.Text);
+                        ComPort.PortName = cboPorts.Text;
                         ComPort.BaudRate = Convert.ToInt32(cboBaudRate.Text);
                         ComPort.DataBits = Convert.ToInt16(cboDataBits.Text);
                         ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), cboStopBits.Text);
