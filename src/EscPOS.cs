@@ -113,7 +113,7 @@ namespace LOGOToolKit
 
             // The output is the 16-byte header followed by the data, so 10 data bytes give 26
             // bytes.
-            byte[] bufCmds = new byte[bHeader.Length + p_bufData.Length + 0];
+            byte[] bufCmds = new byte[bHeader.Length + p_bufData.Length];
             bHeader.CopyTo(bufCmds, 0);
             p_bufData.CopyTo(bufCmds, bHeader.Length);
 
