@@ -128,7 +128,7 @@ namespace LOGOToolKit
         {
             // The store length counts the data plus the three bytes 0x31 0x50 0x30 and is sent low
             // byte first, so 100 data bytes give 103, sent as 0x67 0x00.
-            byte[] cFun160 = new byte[]
+            byte[] bHeader = new byte[]
             {
                 0x1D, 0x28, 0x6B, 0x03, 0x00,                 //設定QRCODE 位元寬度
                 0x31, 0x76, 0x06,                             //設定位元寬度是 6格
@@ -141,18 +141,18 @@ namespace LOGOToolKit
                 0x1D, 0x28, 0x6B, (byte)((p_bufData.Length + 3) & 0xFF), (byte)((p_bufData.Length + 3) >> 8),   //根據QRCODE字元總長度
                 0x31, 0x50, 0x30                              //設定QRCODE 內容
             };
-            byte[] cFun170 = new byte[]
+            byte[] bPrint = new byte[]
             {
                 0x1D, 0x28, 0x6B, 0x03, 0x00,                 //設定QRCODE 包裝格式
                 0x31, 0x51, 0x30
             };
 
-            // The settings and store header come before the data, and the closing block only after
+            // The settings and store header come before the data, and the print block only after
             // it; 100 data bytes give 41 + 100 + 8 = 149 bytes.
-            byte[] bufCmds = new byte[cFun160.Length + p_bufData.Length + cFun170.Length];
-            cFun160.CopyTo(bufCmds, 0);
-            p_bufData.CopyTo(bufCmds, cFun160.Length);
-            cFun170.CopyTo(bufCmds, cFun160.Length + p_bufData.Length);
+            byte[] bufCmds = new byte[bHeader.Length + p_bufData.Length + bPrint.Length];
+            bHeader.CopyTo(bufCmds, 0);
+            p_bufData.CopyTo(bufCmds, bHeader.Length);
+            bPrint.CopyTo(bufCmds, bHeader.Length + p_bufData.Length);
 
             return bufCmds;
         }
