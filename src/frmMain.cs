@@ -127,8 +127,8 @@ namespace LOGOToolKit
 
         private void btnHello_Click(object sender, System.EventArgs e)
         {
-            string str = "AB112233441020523999900000145000001540987654312345678ydXZt4LAN1UHN/j1juVcRA==:**********:3:3:1:乾電池:1:105:口罩:1:210:牛奶:1:25";
-            string str2 = "**:WPT810熱感式印表機:1:???:二維條碼若已記載完整明細資訊後，營業人可在此自行增加其他資訊";
+            string strQRCodeLeft = "AB112233441020523999900000145000001540987654312345678ydXZt4LAN1UHN/j1juVcRA==:**********:3:3:1:乾電池:1:105:口罩:1:210:牛奶:1:25";
+            string strQRCodeRight = "**:WPT810熱感式印表機:1:???:二維條碼若已記載完整明細資訊後，營業人可在此自行增加其他資訊";
             EscPOS espUtil = new EscPOS();
             // This is true when the port was closed on entry, so the sample opens the port once
             // here, sends every part on that one connection, and closes it at the end.
@@ -161,11 +161,11 @@ namespace LOGOToolKit
             BinaryOut(espUtil.eReceiptBarCode(Encoding.GetEncoding("Big5").GetBytes("10201AB112233449999"), 64));
             BinaryOut(espUtil.FeedDot(16));
             // QR contents are encoded as UTF-8, while the printed text lines use Big5.
-            BinaryOut(espUtil.Align(0), espUtil.eReceiptQRCode(Encoding.UTF8.GetBytes(str)));
+            BinaryOut(espUtil.Align(0), espUtil.eReceiptQRCode(Encoding.UTF8.GetBytes(strQRCodeLeft)));
             BinaryOut(espUtil.FeedDotBack(129)); //大QR尺寸高度遷就的值
             // The feed back above lets this second code print beside the first one instead of
             // below it.
-            BinaryOut(espUtil.Align(2), espUtil.eReceiptQRCode(Encoding.UTF8.GetBytes(str2)));
+            BinaryOut(espUtil.Align(2), espUtil.eReceiptQRCode(Encoding.UTF8.GetBytes(strQRCodeRight)));
             BinaryOut(espUtil.FeedDot(120), espUtil.CutPartial());
 
             if (flgPortWasClosed)
